@@ -43,7 +43,7 @@ namespace EvvaNex
 		private static void ResponseCallback(IAsyncResult asyncResult)
 		{
 			Stream responseStream = ((HttpWebResponse)((HttpWebRequest)asyncResult.AsyncState).EndGetResponse(asyncResult)).GetResponseStream();
-			m_fileStream = new FileStream(m_strSavePath, FileMode.OpenOrCreate);
+			m_fileStream = new FileStream(m_strSavePath, FileMode.Create);
 			m_binaryWriter = new BinaryWriter(m_fileStream);
 			m_buffer = new byte[4096];
 			responseStream.BeginRead(m_buffer, 0, m_buffer.Length, ReadCallback, responseStream);

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Net.Mail;
 using System.Windows.Forms;
+using Microsoft.Win32;
 
 namespace EvvaNex
 {
@@ -108,6 +109,66 @@ namespace EvvaNex
 			}
 			global::System.GC.KeepAlive(this);
 			return true;
+		}
+
+		/// <summary>
+		/// Reads the settings stored for the user; a field with nothing stored keeps its value.
+		/// </summary>
+		private void LoadData()
+		{
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Module1.strRegKey))
+			{
+				m_strAddress = (string)key.GetValue("MailAddress", m_strAddress);
+				m_strHost = (string)key.GetValue("MailHost", m_strHost);
+				m_strPort = (string)key.GetValue("MailPort", m_strPort);
+				m_strUserid = (string)key.GetValue("MailUserid", m_strUserid);
+				m_strPswd = (string)key.GetValue("MailPswd", m_strPswd);
+				m_bAutoBcc = (int)key.GetValue("MailAutoBcc", m_bAutoBcc ? 1 : 0) != 0;
+			}
+		}
+
+		/// <summary>
+		/// Each check returns early and moves focus to the box to mend; valid settings are stored
+		/// and the dialog closes with OK.
+		/// </summary>
+		private void BT_SAVE_Click(object sender, global::System.EventArgs e)
+		{
+			int iPort;
+			if (!MailAddressCheck(TB_ADDRESS.Text, false))
+			{
+				MessageBox.Show("正しい送信者メールアドレスを入力してください", "メール設定");
+				TB_ADDRESS.Focus();
+				return;
+			}
+			if (TB_HOST.Text == "")
+			{
+				MessageBox.Show("SMTPサーバを入力してください", "メール設定");
+				TB_HOST.Focus();
+				return;
+			}
+			if (!int.TryParse(TB_PORT.Text, out iPort))
+			{
+				MessageBox.Show("ポートは数字で入力してください", "メール設定");
+				TB_PORT.Focus();
+				return;
+			}
+			m_strAddress = TB_ADDRESS.Text;
+			m_strHost = TB_HOST.Text;
+			m_strPort = TB_PORT.Text;
+			m_strUserid = TB_USERID.Text;
+			m_strPswd = TB_PSWD.Text;
+			m_bAutoBcc = CK_AUTO_BCC.Checked;
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Module1.strRegKey))
+			{
+				key.SetValue("MailAddress", m_strAddress);
+				key.SetValue("MailHost", m_strHost);
+				key.SetValue("MailPort", m_strPort);
+				key.SetValue("MailUserid", m_strUserid);
+				key.SetValue("MailPswd", m_strPswd);
+				key.SetValue("MailAutoBcc", m_bAutoBcc ? 1 : 0);
+			}
+			DialogResult = DialogResult.OK;
+			Close();
 		}
 
 		private void InitializeComponent()

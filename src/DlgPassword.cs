@@ -1,10 +1,60 @@
 using System;
 using System.Windows.Forms;
+using Microsoft.Win32;
 
 namespace EvvaNex
 {
     public partial class DlgPassword : Form
     {
+        public DlgPassword()
+        {
+            InitializeComponent();
+
+            // 登録情報を読込 ("" where nothing is stored)
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Module1.strRegKey))
+            {
+                m_strRegCloudId = (string)key.GetValue("CloudId", "");
+                m_strRegPassword = (string)key.GetValue("Password", "");
+                m_strExpireDate = (string)key.GetValue("ExpireDate", "");
+            }
+        }
+
+        /// <summary>
+        /// Returns the server's code: 0 signed in, 1 no such ID, 2 wrong password, 3 expired, and
+        /// -1 when no answer comes. On 0 the fields take the signed-in values, and with bSave
+        /// they are stored as the registration.
+        /// </summary>
+        public int Authenticate(string strCloudId, string strPassword, bool bSave)
+        {
+            int result;
+            string[] values = Module1.GetHttpValue("CMD=AUTHENTICATE&ID=" + strCloudId +
+                                                   "&PASSWORD=" + Module1.cy(strPassword)).Split('\n');
+
+            if (!int.TryParse(values[0], out result))
+            {
+                return -1;
+            }
+
+            if (result == 0)
+            {
+                m_strRegCloudId = strCloudId;
+                m_strRegPassword = strPassword;
+                m_strExpireDate = values.Length > 1 ? values[1] : "";
+
+                if (bSave)
+                {
+                    using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Module1.strRegKey))
+                    {
+                        key.SetValue("CloudId", m_strRegCloudId);
+                        key.SetValue("Password", m_strRegPassword);
+                        key.SetValue("ExpireDate", m_strExpireDate);
+                    }
+                }
+            }
+
+            return result;
+        }
+
         private void DlgPassword_Load(object sender, EventArgs e)
         {
             // The caller sets these public fields before showing the dialog to prefill the inputs.

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
+using System.Net;
 using System.Net.Mail;
 
 namespace EvvaNex
@@ -629,6 +630,126 @@ namespace EvvaNex
             if (DialogResult.OK == lDlg.ShowDialog())
             {
                 TB_BODY.Text = lDlg.m_strBody;
+            }
+        }
+
+        private void BT_SEND_Click(object sender, EventArgs e)
+        {
+            DlgMailSettings dlg = m_DlgMailSettings;
+            int i, iTotal = 0, iSent = 0, iFailed = 0;
+            String strResult = "";
+
+            if (String.IsNullOrEmpty(dlg.m_strAddress) || String.IsNullOrEmpty(dlg.m_strHost))
+            {
+                MessageBox.Show("メール設定で送信者メールアドレスとSMTPサーバを設定してください", "一括メール送信");
+                return;
+            }
+
+            if (TB_CC.Text != "" && !dlg.MailAddressCheck(TB_CC.Text, true))
+            {
+                MessageBox.Show("正しいCCのメールアドレスを入力してください", "一括メール送信");
+                TB_CC.Focus();
+                return;
+            }
+
+            if (TB_BCC.Text != "" && !dlg.MailAddressCheck(TB_BCC.Text, true))
+            {
+                MessageBox.Show("正しいBCCのメールアドレスを入力してください", "一括メール送信");
+                TB_BCC.Focus();
+                return;
+            }
+
+            for (i = 0; i < DGV_USER.Rows.Count; i++)
+            {
+                if (DGV_USER.Rows[i].Cells[CL_CK.Index].Value.Equals(true))
+                {
+                    iTotal++;
+                }
+            }
+
+            SmtpClient smtp = new SmtpClient(dlg.m_strHost, int.Parse(dlg.m_strPort));
+            if (!String.IsNullOrEmpty(dlg.m_strUserid))
+            {
+                smtp.Credentials = new NetworkCredential(dlg.m_strUserid, dlg.m_strPswd);
+            }
+            smtp.SendCompleted += delegate(object s, AsyncCompletedEventArgs args)
+            {
+                strResult = args.Cancelled ? "キャンセル" : args.Error != null ? args.Error.Message : "OK";
+                Module1.iSendNextNumber = 1;
+            };
+
+            // The log lies beside the CSV file and gets one line a recipient.
+            m_strLogPath = m_strCsvFilePath + ".log";
+            m_DlgSending = new DlgSending();
+            m_DlgSending.SetCountText(String.Format("0/{0}", iTotal));
+            m_DlgSending.Show(this);
+
+            using (StreamWriter log = new StreamWriter(m_strLogPath, true))
+            {
+                for (i = 0; i < DGV_USER.Rows.Count; i++)
+                {
+                    DataGridViewRow row = DGV_USER.Rows[i];
+                    if (!row.Cells[CL_CK.Index].Value.Equals(true))
+                    {
+                        continue;
+                    }
+
+                    using (MailMessage msg = new MailMessage(dlg.m_strAddress, (String)row.Cells[CL_ADRS.Index].Value,
+                                                            TB_TITLE.Text, GetCombertText(row)))
+                    {
+                        if (TB_CC.Text != "")
+                        {
+                            msg.CC.Add(TB_CC.Text);
+                        }
+                        if (TB_BCC.Text != "")
+                        {
+                            msg.Bcc.Add(TB_BCC.Text);
+                        }
+                        foreach (String strFile in LB_ATTACHED.Items)
+                        {
+                            msg.Attachments.Add(new Attachment(strFile));
+                        }
+
+                        Module1.iSendNextNumber = 0;
+                        smtp.SendAsync(msg, null);
+                        WaitForComplete();
+
+                        // 送信キャンセル: the send under way is cancelled and no further row is sent.
+                        if (Module1.iSendNextNumber == 2)
+                        {
+                            smtp.SendAsyncCancel();
+                            strResult = "キャンセル";
+                        }
+                    }
+
+                    log.WriteLine("{0}\t{1}", row.Cells[CL_ADRS.Index].Value, strResult);
+                    if (strResult == "OK")
+                    {
+                        iSent++;
+                        m_DlgSending.SetCountText(String.Format("{0}/{1}", iSent, iTotal));
+                    }
+                    else
+                    {
+                        iFailed++;
+                    }
+
+                    if (Module1.iSendNextNumber == 2)
+                    {
+                        break;
+                    }
+                }
+            }
+
+            m_DlgSending.Close();
+
+            if (iFailed == 0)
+            {
+                MessageBox.Show(String.Format("{0}件のメールを送信しました", iSent), "一括メール送信");
+            }
+            else
+            {
+                MessageBox.Show(String.Format("{0}件のメールを送信しました\n{1}件は送信できませんでした。詳しくは {2} をご覧ください",
+                                              iSent, iFailed, m_strLogPath), "一括メール送信");
             }
         }
 

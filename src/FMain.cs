@@ -263,5 +263,38 @@ namespace EvvaNex
                 CB_FILENAME_SelectedIndexChanged(sender, e);
             }
         }
+
+        private void BT_RESTORE_Click(object sender, EventArgs e)
+        {
+            int i;
+
+            // 復元 is enabled only while exactly one row is checked.
+            for (i = 0; i < DGV_BACKUPS.Rows.Count; i++)
+            {
+                if (DGV_BACKUPS.Rows[i].Cells[CL_CK.Index].Value.Equals(true))
+                {
+                    break;
+                }
+            }
+
+            DLG_SAVEFILE.FileName = CB_FILENAME.Text;
+            if (DLG_SAVEFILE.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
+
+            DlgDownload dlg = new DlgDownload();
+            dlg.Show();
+
+            if (dlg.DownloadFile(Module1.strServerUrl, DLG_SAVEFILE.FileName,
+                "CMD=DOWNLOAD&LOBJID=" + DGV_BACKUPS.Rows[i].Cells[CL_LOBJID.Index].Value))
+            {
+                MessageBox.Show("バックアップから復元しました", "バックアップからの復元");
+            }
+            else
+            {
+                MessageBox.Show("復元できませんでした", "バックアップからの復元");
+            }
+        }
     }
 }
