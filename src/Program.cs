@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace EvvaNex
 {
-    static class Program
+    public static class Program
     {
         /// <summary>
         /// The address-book program starts the form it needs: no argument for the backups,

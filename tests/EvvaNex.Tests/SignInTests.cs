@@ -1,0 +1,38 @@
+using System;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+namespace EvvaNex.Tests
+{
+    public class SignInTests
+    {
+        [Fact]
+        public void SignIn_RefusesEachBadEntryWithItsMessage_ThenKeepsTheId()
+        {
+            using (new Cloud("taro\tsecret\t2099/12/31\nold\tpw\t2001/01/01\n"))
+            {
+                string id = null;
+                Ui.Run(() => id = Module1.GetCloudId(), Ui.On<DlgPassword>(d => Ui.Click(d, "BT_CANCEL")));
+                Assert.Equal("", id);
+
+                Ui.Run(() => id = Module1.GetCloudId(),
+                    Cloud.Enter("", "secret"), Ui.Message("IDを入力してください"),
+                    Cloud.Enter("taro", ""), Ui.Message("パスワードを入力してください"),
+                    Cloud.Enter("jiro", "secret"), Ui.Message("正しいクラウドIDを入力してください"),
+                    Cloud.Enter("taro", "wrong"), Ui.Message("正しいパスワードを入力してください"),
+                    Cloud.Enter("old", "pw"), Ui.Message("利用期限が過ぎています"),
+                    Cloud.Enter("taro", "secret"));
+                Assert.Equal("taro", id);
+
+                // Signed in once, the ID is kept; the sign-in dialog leaves the stored registration alone.
+                Ui.Run(() => id = Module1.GetCloudId());
+                Assert.Equal("taro", id);
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(Module1.strRegKey))
+                {
+                    Assert.Null(key == null ? null : key.GetValue("CloudId"));
+                }
+            }
+        }
+    }
+}
