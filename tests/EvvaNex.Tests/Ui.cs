@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -23,32 +24,51 @@ namespace EvvaNex.Tests
             Exception failure = null;
             int next = 0;
             DateTime since = DateTime.Now;
-            Timer timer = new Timer { Interval = 50 };
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            ThreadExceptionEventHandler crash = (sender, e) => failure = failure ?? e.Exception;
             timer.Tick += delegate
             {
                 try
                 {
-                    if (next < steps.Length && steps[next]())
+                    if (failure == null && next < steps.Length && steps[next]())
                     {
                         next++;
                         since = DateTime.Now;
                     }
-                    else if ((DateTime.Now - since).TotalSeconds > 20)
+                    else if (failure == null && (DateTime.Now - since).TotalSeconds > 20)
                     {
                         throw new TimeoutException(next < steps.Length ? "step " + next + " waited too long" : "a form was left open: " + string.Join(", ", Forms().Select(f => f.Text)));
                     }
                 }
                 catch (Exception ex)
                 {
-                    if (failure == null) failure = ex is TargetInvocationException ? ex.InnerException : ex;
+                    failure = ex is TargetInvocationException ? ex.InnerException : ex;
+                }
+                if (failure != null)
+                {
                     foreach (Form form in Forms().Reverse()) form.Close();
                 }
             };
+            Application.ThreadException += crash;
             timer.Start();
             try { start(); }
-            finally { timer.Dispose(); }
+            finally
+            {
+                timer.Dispose();
+                Application.ThreadException -= crash;
+            }
             if (failure != null) throw new Exception("UI step failed", failure);
             Assert.Equal(steps.Length, next);
+        }
+
+        /// <summary>
+        /// The form on top, once its Load has run to the end (Shown is raised after it); null while
+        /// a dialog above it is still closing.
+        /// </summary>
+        static Form Top()
+        {
+            Form top = Forms().LastOrDefault();
+            return top != null && Get<bool>(top, "shown_raised") ? top : null;
         }
 
         static Form[] Forms() { return Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray(); }
@@ -58,8 +78,8 @@ namespace EvvaNex.Tests
         {
             return () =>
             {
-                T form = Forms().OfType<T>().LastOrDefault(f => typeName == null || f.GetType().Name == typeName);
-                if (form == null) return false;
+                T form = Top() as T;
+                if (form == null || typeName != null && form.GetType().Name != typeName) return false;
                 act(form);
                 return true;
             };
@@ -70,8 +90,8 @@ namespace EvvaNex.Tests
         {
             return () =>
             {
-                Form box = Forms().LastOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                if (box == null) return false;
+                Form box = Top();
+                if (box == null || box.GetType().Name != "MessageBoxForm") return false;
                 string text = Get<string>(box, "msgbox_text");
                 box.DialogResult = answer;
                 Assert.Contains(expected, text);
