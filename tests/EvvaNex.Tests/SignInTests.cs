@@ -12,8 +12,25 @@ namespace EvvaNex.Tests
         {
             using (new Cloud("taro\tsecret\t2099/12/31\nold\tpw\t2001/01/01\n"))
             {
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Module1.strRegKey))
+                {
+                    key.SetValue("CloudId", "hanako");
+                    key.SetValue("Password", "stored");
+                }
                 string id = null;
-                Ui.Run(() => id = Module1.GetCloudId(), Ui.On<DlgPassword>(d => Ui.Click(d, "BT_CANCEL")));
+                Ui.Run(() => id = Module1.GetCloudId(), Ui.On<DlgPassword>(d =>
+                {
+                    TextBox password = Ui.Get<TextBox>(d, "TB_PASSWORD");
+                    Assert.Equal("hanako", Ui.Get<TextBox>(d, "TB_CLOUDID").Text);
+                    Assert.Equal("stored", password.Text);
+                    // Showing the password clears it first; hiding it again masks what was typed.
+                    Ui.Get<CheckBox>(d, "CK_SHOWPASSWORD").Checked = true;
+                    Assert.Equal("", password.Text);
+                    Assert.Equal('\0', password.PasswordChar);
+                    Ui.Get<CheckBox>(d, "CK_SHOWPASSWORD").Checked = false;
+                    Assert.Equal('*', password.PasswordChar);
+                    Ui.Click(d, "BT_CANCEL");
+                }));
                 Assert.Equal("", id);
 
                 Ui.Run(() => id = Module1.GetCloudId(),
@@ -30,7 +47,7 @@ namespace EvvaNex.Tests
                 Assert.Equal("taro", id);
                 using (RegistryKey key = Registry.CurrentUser.OpenSubKey(Module1.strRegKey))
                 {
-                    Assert.Null(key == null ? null : key.GetValue("CloudId"));
+                    Assert.Equal("stored", key.GetValue("Password"));
                 }
             }
         }
