@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using Microsoft.Win32;
 
@@ -26,10 +25,7 @@ namespace EvvaNex.Tests
                 File.AppendAllText(Path.Combine(Dir, "backups.txt"), backup + "\n");
                 File.WriteAllText(Path.Combine(Dir, "files", backup.Split('\t')[0]), backup);
             }
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = Smtp.FreePort();
             listener = CloudServer.Server.Start(port, Dir);
             Module1.strServerUrl = "http://127.0.0.1:" + port + "/";
             typeof(Module1).GetField("m_strCloudId", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "");
