@@ -11,7 +11,7 @@ namespace EvvaNex
 	{
 		/// <summary>
 		/// 0 while waiting, 1 after the last byte is written, 2 when cancelled, 3 when the request
-		/// could not be started. These fields are static, so only one download can run at a time.
+		/// or the transfer failed. These fields are static, so only one download can run at a time.
 		/// </summary>
 		private static int m_recieveResult;
 
@@ -42,30 +42,50 @@ namespace EvvaNex
 
 		private static void ResponseCallback(IAsyncResult asyncResult)
 		{
-			Stream responseStream = ((HttpWebResponse)((HttpWebRequest)asyncResult.AsyncState).EndGetResponse(asyncResult)).GetResponseStream();
-			m_fileStream = new FileStream(m_strSavePath, FileMode.Create);
-			m_binaryWriter = new BinaryWriter(m_fileStream);
-			m_buffer = new byte[4096];
-			responseStream.BeginRead(m_buffer, 0, m_buffer.Length, ReadCallback, responseStream);
+			try
+			{
+				Stream responseStream = ((HttpWebResponse)((HttpWebRequest)asyncResult.AsyncState).EndGetResponse(asyncResult)).GetResponseStream();
+				m_fileStream = new FileStream(m_strSavePath, FileMode.Create);
+				m_binaryWriter = new BinaryWriter(m_fileStream);
+				m_buffer = new byte[4096];
+				responseStream.BeginRead(m_buffer, 0, m_buffer.Length, ReadCallback, responseStream);
+			}
+			catch (SystemException)
+			{
+				m_recieveResult = 3;
+			}
 		}
 
 		/// <summary>
-		/// Rearms itself until EndRead returns 0. The result becomes 1 only after the writer is
-		/// closed, so a true return means the file is complete.
+		/// Rearms itself until EndRead returns 0 or the download is cancelled, then closes the
+		/// response and the file. The result becomes 1 only after the writer is closed, so a true
+		/// return means the file is complete.
 		/// </summary>
 		private static void ReadCallback(IAsyncResult asyncResult)
 		{
 			Stream stream = (Stream)asyncResult.AsyncState;
-			int num = stream.EndRead(asyncResult);
-			if (num > 0)
+			try
 			{
-				m_binaryWriter.Write(m_buffer, 0, num);
-				stream.BeginRead(m_buffer, 0, m_buffer.Length, ReadCallback, stream);
-				return;
+				int num = stream.EndRead(asyncResult);
+				if (num > 0 && m_recieveResult != 2)
+				{
+					m_binaryWriter.Write(m_buffer, 0, num);
+					stream.BeginRead(m_buffer, 0, m_buffer.Length, ReadCallback, stream);
+					return;
+				}
+				stream.Close();
+				m_binaryWriter.Close();
+				if (m_recieveResult != 2)
+				{
+					m_recieveResult = 1;
+				}
 			}
-			stream.Close();
-			m_binaryWriter.Close();
-			m_recieveResult = 1;
+			catch (SystemException)
+			{
+				stream.Close();
+				m_binaryWriter.Close();
+				m_recieveResult = 3;
+			}
 		}
 
 		public bool DownloadFile(string strUrl, string strSavePath, string strCommandArg)

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Windows.Forms;
 
@@ -31,6 +32,16 @@ namespace EvvaNex
         private bool m_bSelectAll;
 
         /// <summary>
+        /// ひな型名をファイル名に変換
+        /// </summary>
+        private static string EncodeName(string strName)
+        {
+            // UrlEncode leaves "*" and a name made only of dots as they are, and neither names a
+            // file in the folder, so those are encoded too.
+            return Regex.Replace(HttpUtility.UrlEncode(strName), @"^\.+$|\*", m => m.Value.Replace(".", "%2E").Replace("*", "%2A"));
+        }
+
+        /// <summary>
         /// テンプレートリストを更新
         /// </summary>
         private void RefreshTemplateList()
@@ -51,7 +62,7 @@ namespace EvvaNex
             {
                 string strFile = arrFiles[i];
 
-                // Decoding here must mirror the UrlEncode used when saving, deleting and reading,
+                // Decoding here must mirror the EncodeName used when saving, deleting and reading,
                 // or names would not map back to their files.
                 string strName = HttpUtility.UrlDecode(Path.GetFileName(strFile));
                 // Local time in the current culture's format, shown as text only.
@@ -83,7 +94,7 @@ namespace EvvaNex
                 TB_NAME.Text = (string)DGV_TEMPLATE.SelectedRows[0].Cells[CL_NAME.Index].Value;
 
                 string strFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\"  + "ぴたりんクラウドメールひな型";
-                string strFile = strFolder + "\\" + HttpUtility.UrlEncode(TB_NAME.Text);
+                string strFile = strFolder + "\\" + EncodeName(TB_NAME.Text);
                 // The file is found by re-encoding the shown name.
                 TB_BODY.Text = File.ReadAllText(strFile);
             }
@@ -118,7 +129,7 @@ namespace EvvaNex
                 return;
             }
 
-            string strName = HttpUtility.UrlEncode(TB_NAME.Text);
+            string strName = EncodeName(TB_NAME.Text);
             string strBody = TB_BODY.Text;
 
             string strFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\" + "ぴたりんクラウドメールひな型";
@@ -259,13 +270,16 @@ namespace EvvaNex
                 // always gets a bool.
                 if ((bool)DGV_TEMPLATE.Rows[i].Cells[CL_CK.Index].Value == true)
                 {
-                    string strFile = strFolder + "\\" + HttpUtility.UrlEncode((string)DGV_TEMPLATE.Rows[i].Cells[CL_NAME.Index].Value);
+                    string strFile = strFolder + "\\" + EncodeName((string)DGV_TEMPLATE.Rows[i].Cells[CL_NAME.Index].Value);
                     File.Delete(strFile);
                 }
             }
 
-            // Rebuilding clears all checks.
+            // Rebuilding clears all checks, so delete is disabled and the next header click
+            // checks all rows.
             RefreshTemplateList();
+            m_bSelectAll = false;
+            BT_DELETE.Enabled = false;
         }
     }
 }

@@ -625,11 +625,12 @@ namespace EvvaNex
 
         private void BT_TEMPLATE_Click(object sender, EventArgs e)
         {
-            DlgMailTemplate lDlg = new DlgMailTemplate();
-
-            if (DialogResult.OK == lDlg.ShowDialog())
+            using (DlgMailTemplate lDlg = new DlgMailTemplate())
             {
-                TB_BODY.Text = lDlg.m_strBody;
+                if (DialogResult.OK == lDlg.ShowDialog())
+                {
+                    TB_BODY.Text = lDlg.m_strBody;
+                }
             }
         }
 

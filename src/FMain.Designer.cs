@@ -142,7 +142,7 @@ namespace EvvaNex
             // 
             // BT_CLOSE
             // 
-            this.BT_CLOSE.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.BT_CLOSE.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.BT_CLOSE.Location = new System.Drawing.Point(453, 420);
             this.BT_CLOSE.Name = "BT_CLOSE";
             this.BT_CLOSE.Size = new System.Drawing.Size(105, 35);
@@ -153,7 +153,7 @@ namespace EvvaNex
             // 
             // BT_DELETE
             // 
-            this.BT_DELETE.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.BT_DELETE.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.BT_DELETE.Location = new System.Drawing.Point(127, 420);
             this.BT_DELETE.Name = "BT_DELETE";
             this.BT_DELETE.Size = new System.Drawing.Size(105, 35);
@@ -164,7 +164,7 @@ namespace EvvaNex
             // 
             // BT_RESTORE
             // 
-            this.BT_RESTORE.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.BT_RESTORE.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.BT_RESTORE.Location = new System.Drawing.Point(12, 420);
             this.BT_RESTORE.Name = "BT_RESTORE";
             this.BT_RESTORE.Size = new System.Drawing.Size(105, 35);

@@ -64,7 +64,7 @@ namespace EvvaNex
 
             // バックアップファイルリストを取得
             strTmp = Module1.GetHttpValue("CMD=GETDATELIST&ID=" + m_strCloudId +
-                                    "&FNAME=" + CB_FILENAME.Items[CB_FILENAME.SelectedIndex]);
+                                    "&FNAME=" + Module1.cy(CB_FILENAME.Items[CB_FILENAME.SelectedIndex].ToString()));
             if (strTmp != null && strTmp != "")
             {
                 values = strTmp.Split('\n');
@@ -100,7 +100,9 @@ namespace EvvaNex
                 }
             }
 
-            // No row is checked after a reload, so the counter restarts at zero, e.g. "0/7".
+            // No row is checked after a reload, so the counter restarts at zero, e.g. "0/7", and
+            // the next header click checks all rows.
+            m_bSelectAll = false;
             LB_COUNTS.Text = String.Format("0/{0}", DGV_BACKUPS.Rows.Count);
             BT_DELETE.Enabled = false;
             BT_RESTORE.Enabled = false;
@@ -113,8 +115,8 @@ namespace EvvaNex
                 int i;
 
                 // A header click on the check column checks all rows or clears them all,
-                // alternating on each click.
-                m_bSelectAll = !m_bSelectAll;
+                // alternating on each click; with no rows there is nothing to check.
+                m_bSelectAll = !m_bSelectAll && DGV_BACKUPS.Rows.Count > 0;
 
                 for (i = 0; i < DGV_BACKUPS.Rows.Count; i++)
                 {

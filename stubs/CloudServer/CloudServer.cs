@@ -40,7 +40,9 @@ namespace CloudServer
                     HttpListenerContext context;
                     try { context = listener.GetContext(); }
                     catch (Exception) { return; }
-                    Answer(context, dataDir);
+                    // A client that goes away mid-answer, as a cancelled download does, ends only its own request.
+                    try { Answer(context, dataDir); }
+                    catch (Exception ex) { Console.Error.WriteLine(ex); }
                 }
             });
             thread.IsBackground = true;

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -57,6 +59,11 @@ namespace EvvaNex.Tests
                     files.SelectedIndex = 1;
                     Assert.Equal(new[] { "4" }, Column(grid, "CL_LOBJID"));
                     State(f, "0/1", false, false);
+                    // A wider window keeps 復元 and 削除 at the left, clear of the count.
+                    int left = Ui.Get<Button>(f, "BT_RESTORE").Left;
+                    f.Width += 300;
+                    Assert.Equal(left, Ui.Get<Button>(f, "BT_RESTORE").Left);
+                    Assert.True(Ui.Get<Button>(f, "BT_DELETE").Right < Ui.Get<Label>(f, "LB_COUNTS").Left);
                     f.Close();
                 }));
             }
@@ -126,23 +133,40 @@ namespace EvvaNex.Tests
         }
 
         [Fact]
-        public void Restore_WritesExactlyTheCheckedBackupOverALongerFile()
+        public void Restore_WritesExactlyTheCheckedBackupOverALongerFile_AndFailsWhenTheServerAnswersAnError()
         {
             using (new Cloud(Accounts, Backups))
             {
                 string target = Path.Combine(Path.GetTempPath(), "restore-" + Guid.NewGuid().ToString("N") + ".csv");
                 File.WriteAllText(target, new string('x', 500));
+                string url = Module1.strServerUrl, failingUrl = "http://127.0.0.1:" + Smtp.FreePort() + "/";
+                // A server that answers the download with an error after a moment, off the UI thread.
+                HttpListener failing = new HttpListener();
+                failing.Prefixes.Add(failingUrl);
+                failing.Start();
+                failing.BeginGetContext(ar =>
+                {
+                    HttpListenerContext context = failing.EndGetContext(ar);
+                    Thread.Sleep(300);
+                    context.Response.StatusCode = 500;
+                    context.Response.Close();
+                }, null);
+                Func<bool> save = Ui.On<Form>(d =>
+                {
+                    FileDialog dialog = Ui.Get<FileDialog>(Application.OpenForms.OfType<FMain>().First(), "DLG_SAVEFILE");
+                    Assert.Equal("book.csv", dialog.FileName);
+                    Ui.Get<ComboBox>(dialog, "fileNameComboBox").Text = target;
+                    Ui.Click(dialog, "openSaveButton");
+                }, "DialogForm");
                 try
                 {
                     Start(
-                        Main((f, grid) => { Ui.CheckRow(grid, 2); Ui.Click(f, "BT_RESTORE"); }),
-                        Ui.On<Form>(d =>
-                        {
-                            FileDialog dialog = Ui.Get<FileDialog>(Application.OpenForms.OfType<FMain>().First(), "DLG_SAVEFILE");
-                            Assert.Equal("book.csv", dialog.FileName);
-                            Ui.Get<ComboBox>(dialog, "fileNameComboBox").Text = target;
-                            Ui.Click(dialog, "openSaveButton");
-                        }, "DialogForm"),
+                        Main((f, grid) => { Ui.CheckRow(grid, 2); Module1.strServerUrl = failingUrl; Ui.Click(f, "BT_RESTORE"); }),
+                        save,
+                        Ui.Message("", DialogResult.Yes),
+                        Ui.Message("復元できませんでした"),
+                        Main((f, grid) => { Module1.strServerUrl = url; Ui.Click(f, "BT_RESTORE"); }),
+                        save,
                         Ui.Message("", DialogResult.Yes),
                         Ui.Message("バックアップから復元しました"),
                         Main((f, grid) => f.Close()));
@@ -150,6 +174,7 @@ namespace EvvaNex.Tests
                 }
                 finally
                 {
+                    failing.Close();
                     File.Delete(target);
                 }
             }

@@ -201,18 +201,26 @@ namespace EvvaNex.Tests
             Smtp.Settings();
             string name = "greeting " + Guid.NewGuid().ToString("N");
             Func<DlgMailTemplate, DataGridView> list = d => Ui.Get<DataGridView>(d, "DGV_TEMPLATE");
-            Func<DataGridView, int> row = grid => grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["CL_NAME"].Value == name).Index;
+            Func<DataGridView, string, int> row = (grid, n) => grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["CL_NAME"].Value == n).Index;
             Start(
                 Mail((f, grid) => Ui.Click(f, "BT_TEMPLATE")),
                 Ui.On<DlgMailTemplate>(d =>
                 {
+                    // A name of dots alone is kept as a file in the folder, like any other name.
+                    Ui.Set(d, "TB_NAME", ".");
+                    Ui.Set(d, "TB_BODY", "dots");
+                    Ui.Click(d, "BT_SAVE");
+                }),
+                Ui.On<DlgMailTemplate>(d =>
+                {
+                    Assert.Equal("dots", Ui.Get<TextBox>(d, "TB_BODY").Text);
                     Ui.Set(d, "TB_NAME", name);
                     Ui.Set(d, "TB_BODY", "Hello [%NAME]");
                     Ui.Click(d, "BT_SAVE");
                 }),
                 Ui.On<DlgMailTemplate>(d =>
                 {
-                    list(d).Rows[row(list(d))].Selected = true;
+                    list(d).Rows[row(list(d), name)].Selected = true;
                     Assert.Equal("Hello [%NAME]", Ui.Get<TextBox>(d, "TB_BODY").Text);
                     Ui.Click(d, "BT_DONE");
                 }),
@@ -223,12 +231,13 @@ namespace EvvaNex.Tests
                 }),
                 Ui.On<DlgMailTemplate>(d =>
                 {
-                    Ui.CheckRow(list(d), row(list(d)));
+                    Ui.CheckRow(list(d), row(list(d), name));
+                    Ui.CheckRow(list(d), row(list(d), "."));
                     Ui.Click(d, "BT_DELETE");
                 }),
                 Ui.On<DlgMailTemplate>(d =>
                 {
-                    Assert.DoesNotContain(list(d).Rows.Cast<DataGridViewRow>(), r => (string)r.Cells["CL_NAME"].Value == name);
+                    Assert.DoesNotContain(list(d).Rows.Cast<DataGridViewRow>(), r => new[] { name, "." }.Contains((string)r.Cells["CL_NAME"].Value));
                     d.Close();
                 }),
                 Mail((f, grid) => f.Close()));
