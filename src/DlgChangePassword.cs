@@ -173,7 +173,7 @@ namespace EvvaNex
 			// Authenticate is called only after the change command and always with the new text,
 			// never the old one.
 			DlgPassword dlgPassword = new DlgPassword();
-			Module1.GetHttpValue("CMD=CHANGEPASSWORD&ID=" + dlgPassword.m_strRegCloudId + "&NEWPASSWORD=" + Module1.cy(TB_NEWPASSWORD.Text));
+			Module1.GetHttpValue("CMD=CHANGEPASSWORD&ID=" + dlgPassword.m_strRegCloudId + "&NEWPASSWORD=" + Module1.EncodeFormValue(TB_NEWPASSWORD.Text));
 			dlgPassword.Authenticate(dlgPassword.m_strRegCloudId, TB_NEWPASSWORD.Text, true);
 			Close();
 		}

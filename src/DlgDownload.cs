@@ -97,7 +97,7 @@ namespace EvvaNex
 				HttpWebRequest request = WebRequest.Create(strUrl) as HttpWebRequest;
 				if (strCommandArg != "")
 				{
-					string text = Module1.cx() + "&" + strCommandArg;
+					string text = Module1.GetCommonFields() + "&" + strCommandArg;
 					request.Method = "POST";
 					request.ContentType = "application/x-www-form-urlencoded";
 					// ContentLength must be the UTF-8 byte count, not the character count: "あ" is

@@ -28,7 +28,7 @@ namespace EvvaNex
         {
             int result;
             string[] values = Module1.GetHttpValue("CMD=AUTHENTICATE&ID=" + strCloudId +
-                                                   "&PASSWORD=" + Module1.cy(strPassword)).Split('\n');
+                                                   "&PASSWORD=" + Module1.EncodeFormValue(strPassword)).Split('\n');
 
             if (!int.TryParse(values[0], out result))
             {

@@ -64,7 +64,7 @@ namespace EvvaNex
 
             // バックアップファイルリストを取得
             strTmp = Module1.GetHttpValue("CMD=GETDATELIST&ID=" + m_strCloudId +
-                                    "&FNAME=" + Module1.cy(CB_FILENAME.Items[CB_FILENAME.SelectedIndex].ToString()));
+                                    "&FNAME=" + Module1.EncodeFormValue(CB_FILENAME.Items[CB_FILENAME.SelectedIndex].ToString()));
             if (strTmp != null && strTmp != "")
             {
                 values = strTmp.Split('\n');
