@@ -584,9 +584,8 @@ namespace EvvaNex
             }
             else
             {
-                // Column 0 is the check column; the grid is read-only, so ticks are toggled in
-                // code here.
-                if (e.ColumnIndex == 0)
+                // The grid is read-only, so ticks are toggled in code here.
+                if (e.ColumnIndex == CL_CK.Index)
                 {
                     if (DGV_USER.Rows[e.RowIndex].Cells[CL_CK.Index].Value.Equals(true) == true)
                     {

@@ -156,9 +156,8 @@ namespace EvvaNex
 
             if (e.RowIndex >= 0)
             {
-                // Column 0 is CL_CK. The column is read-only, so this handler flips the value
-                // itself.
-                if (e.ColumnIndex == 0)
+                // The column is read-only, so this handler flips the value itself.
+                if (e.ColumnIndex == CL_CK.Index)
                 {
                     if (DGV_BACKUPS.Rows[e.RowIndex].Cells[CL_CK.Index].Value.Equals(true))
                     {
