@@ -32,10 +32,9 @@ namespace EvvaNex
 
 		private void DisposeComponents()
 		{
-			global::System.ComponentModel.Container container = components;
-			if (container != null)
+			if (components != null)
 			{
-				container.Dispose();
+				components.Dispose();
 			}
 			global::System.GC.KeepAlive(this);
 		}

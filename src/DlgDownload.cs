@@ -44,7 +44,7 @@ namespace EvvaNex
 		{
 			try
 			{
-				Stream responseStream = ((HttpWebResponse)((HttpWebRequest)asyncResult.AsyncState).EndGetResponse(asyncResult)).GetResponseStream();
+				Stream responseStream = ((HttpWebRequest)asyncResult.AsyncState).EndGetResponse(asyncResult).GetResponseStream();
 				m_fileStream = new FileStream(m_strSavePath, FileMode.Create);
 				m_binaryWriter = new BinaryWriter(m_fileStream);
 				m_buffer = new byte[4096];
@@ -97,12 +97,11 @@ namespace EvvaNex
 				HttpWebRequest request = WebRequest.Create(strUrl) as HttpWebRequest;
 				if (strCommandArg != "")
 				{
-					string text = Module1.GetCommonFields() + "&" + strCommandArg;
 					request.Method = "POST";
 					request.ContentType = "application/x-www-form-urlencoded";
 					// ContentLength must be the UTF-8 byte count, not the character count: "あ" is
 					// one char but 3 bytes.
-					byte[] bytes = new UTF8Encoding().GetBytes(text);
+					byte[] bytes = new UTF8Encoding().GetBytes(Module1.GetCommonFields() + "&" + strCommandArg);
 					request.ContentLength = bytes.Length;
 					Stream requestStream = request.GetRequestStream();
 					requestStream.Write(bytes, 0, bytes.Length);
@@ -132,10 +131,9 @@ namespace EvvaNex
 
 		private void DisposeComponents()
 		{
-			global::System.ComponentModel.IContainer container = components;
-			if (container != null)
+			if (components != null)
 			{
-				container.Dispose();
+				components.Dispose();
 			}
 			global::System.GC.KeepAlive(this);
 		}

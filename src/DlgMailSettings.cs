@@ -55,10 +55,9 @@ namespace EvvaNex
 
 		private void DisposeComponents()
 		{
-			global::System.ComponentModel.Container container = components;
-			if (container != null)
+			if (components != null)
 			{
-				container.Dispose();
+				components.Dispose();
 			}
 			global::System.GC.KeepAlive(this);
 		}
@@ -91,16 +90,14 @@ namespace EvvaNex
 		{
 			try
 			{
-				char[] array = new char[1] { ',' };
-				string[] array2 = strAddress.Split(array);
-				if (!bMultiple && array2.Length != 1)
+				string[] addresses = strAddress.Split(',');
+				if (!bMultiple && addresses.Length != 1)
 				{
 					return false;
 				}
-				string[] array3 = array2;
-				foreach (string text in array3)
+				foreach (string address in addresses)
 				{
-					new MailAddress(text);
+					new MailAddress(address);
 				}
 			}
 			catch (SystemException)

@@ -565,11 +565,9 @@ namespace EvvaNex
             // openings.
             if (DialogResult.OK == m_DlgMailSettings.ShowDialog())
             {
-                DlgMailSettings dlg = m_DlgMailSettings;
-
-                if (dlg.m_bAutoBcc == true)
+                if (m_DlgMailSettings.m_bAutoBcc == true)
                 {
-                    TB_BCC.Text = dlg.m_strAddress;
+                    TB_BCC.Text = m_DlgMailSettings.m_strAddress;
                 }
             }
         }

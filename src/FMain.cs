@@ -224,7 +224,6 @@ namespace EvvaNex
         private void BT_DELETE_Click(object sender, EventArgs e)
         {
             int i;
-            String strTmp;
 
             if (MessageBox.Show("選択したバックアップを削除してよろしいですか？",
                 "ぴたりんクラウド",MessageBoxButtons.YesNo) != DialogResult.Yes)
@@ -248,7 +247,7 @@ namespace EvvaNex
                 }
             }
 
-            strTmp = Module1.GetHttpValue("CMD=DELETEFILES&LOBJLIST=" + strIds);
+            Module1.GetHttpValue("CMD=DELETEFILES&LOBJLIST=" + strIds);
 
             // After deleting every row, both the file list and the grid are rebuilt. Otherwise
             // only the current file's backups are reloaded.
