@@ -36,7 +36,6 @@ namespace EvvaNex
 			{
 				components.Dispose();
 			}
-			global::System.GC.KeepAlive(this);
 		}
 
 		protected override void Dispose(bool disposing)
@@ -196,7 +195,6 @@ namespace EvvaNex
 				TB_CONFIRM.PasswordChar = '*';
 			}
 			TB_NEWPASSWORD.Focus();
-			global::System.GC.KeepAlive(this);
 		}
 	}
 }

@@ -135,7 +135,6 @@ namespace EvvaNex
 			{
 				components.Dispose();
 			}
-			global::System.GC.KeepAlive(this);
 		}
 
 		protected override void Dispose(bool disposing)
@@ -215,7 +214,6 @@ namespace EvvaNex
 		private void DlgDownload_Shown(object sender, global::System.EventArgs e)
 		{
 			TM_TIMER.Start();
-			global::System.GC.KeepAlive(this);
 		}
 
 		private void TM_TIMER_Tick(object sender, global::System.EventArgs e)
@@ -230,7 +228,6 @@ namespace EvvaNex
 			{
 				PB_DOWNLOAD.Value = PB_DOWNLOAD.Value + 10;
 			}
-			global::System.GC.KeepAlive(this);
 		}
 
 		private void BT_CANCEL_Click(object sender, global::System.EventArgs e)

@@ -59,7 +59,6 @@ namespace EvvaNex
 			{
 				components.Dispose();
 			}
-			global::System.GC.KeepAlive(this);
 		}
 
 		protected override void Dispose(bool disposing)
@@ -104,7 +103,6 @@ namespace EvvaNex
 			{
 				return false;
 			}
-			global::System.GC.KeepAlive(this);
 			return true;
 		}
 
@@ -311,7 +309,6 @@ namespace EvvaNex
 			TB_PSWD.Text = m_strPswd;
 			TB_USERID.Text = m_strUserid;
 			CK_AUTO_BCC.Checked = m_bAutoBcc;
-			global::System.GC.KeepAlive(this);
 		}
 	}
 }
