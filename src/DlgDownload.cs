@@ -66,10 +66,10 @@ namespace EvvaNex
 			Stream stream = (Stream)asyncResult.AsyncState;
 			try
 			{
-				int num = stream.EndRead(asyncResult);
-				if (num > 0 && m_recieveResult != 2)
+				int bytesRead = stream.EndRead(asyncResult);
+				if (bytesRead > 0 && m_recieveResult != 2)
 				{
-					m_binaryWriter.Write(m_buffer, 0, num);
+					m_binaryWriter.Write(m_buffer, 0, bytesRead);
 					stream.BeginRead(m_buffer, 0, m_buffer.Length, ReadCallback, stream);
 					return;
 				}
