@@ -220,6 +220,8 @@ namespace EvvaNex.Tests
                 }),
                 Ui.On<DlgMailTemplate>(d =>
                 {
+                    // A click selects one row alone; under Mono, Selected = true alone keeps the others.
+                    list(d).ClearSelection();
                     list(d).Rows[row(list(d), name)].Selected = true;
                     Assert.Equal("Hello [%NAME]", Ui.Get<TextBox>(d, "TB_BODY").Text);
                     Ui.Click(d, "BT_DONE");
