@@ -161,7 +161,7 @@ namespace EvvaNex.Tests
                 try
                 {
                     Start(
-                        Main((f, grid) => { Ui.CheckRow(grid, 2); Module1.strServerUrl = failingUrl; Ui.Click(f, "BT_RESTORE"); }),
+                        Main((f, grid) => { Ui.Get<FileDialog>(f, "DLG_SAVEFILE").InitialDirectory = Path.GetTempPath(); Ui.CheckRow(grid, 2); Module1.strServerUrl = failingUrl; Ui.Click(f, "BT_RESTORE"); }),
                         save,
                         Ui.Message("", DialogResult.Yes),
                         Ui.Message("復元できませんでした"),
